@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UIElements;
 
 /// <summary>
 /// Owns the two power-up slots: left mouse uses or fills slot one, right mouse slot two. Uses go by
