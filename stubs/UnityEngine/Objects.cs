@@ -3,7 +3,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -94,31 +93,35 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
-        readonly List<IEnumerator> routines = new List<IEnumerator>();
-        readonly Dictionary<IEnumerator, float> waits = new Dictionary<IEnumerator, float>();
+        readonly List<Routine> routines = new List<Routine>();
+
+        sealed class Routine
+        {
+            public IEnumerator steps;
+            public float wait;
+            public int frame;
+        }
 
         /// <summary>Runs the routine to its first yield at once; the player loop resumes it.</summary>
-        public void StartCoroutine(IEnumerator routine)
-        {
-            routines.Add(routine);
-            Resume(routine);
-        }
+        public void StartCoroutine(IEnumerator routine) => Resume(new Routine { steps = routine });
 
         public void StopAllCoroutines() => routines.Clear();
 
-        void Resume(IEnumerator routine)
+        void Resume(Routine routine)
         {
-            if (routine.MoveNext())
-                waits[routine] = routine.Current is WaitForSeconds wait ? wait.seconds : 0f;
-            else
-                routines.Remove(routine);
+            routines.Remove(routine);
+            if (!routine.steps.MoveNext()) return;
+            routine.wait = routine.steps.Current is WaitForSeconds wait ? wait.seconds : 0f;
+            routine.frame = Time.frameCount;
+            routines.Add(routine);
         }
 
-        /// <summary>Resumes each routine whose wait has passed: the next frame, or after a WaitForSeconds.</summary>
+        /// <summary>Resumes each routine that yielded in an earlier frame once its wait has passed: the next
+        /// frame for null, after that much frame time for a WaitForSeconds.</summary>
         internal void RunCoroutines()
         {
-            foreach (IEnumerator routine in routines.ToList())
-                if (routines.Contains(routine) && (waits[routine] -= Time.deltaTime) <= 1e-5f)
+            foreach (Routine routine in routines.ToList())
+                if (routines.Contains(routine) && routine.frame < Time.frameCount && (routine.wait -= Time.deltaTime) <= 1e-5f)
                     Resume(routine);
         }
     }

@@ -16,6 +16,7 @@ namespace UnityEngine
         public static void RunFrame()
         {
             if (Application.quitCalled) return;
+            Time.frameCount++;
             List<MonoBehaviour> behaviours = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => b.enabled && !b.started))
             {
@@ -96,6 +97,7 @@ namespace UnityEngine
     {
         /// <summary>The frame's length, 1/60 s unless the host sets another.</summary>
         public static float deltaTime { get; set; } = 1f / 60f;
+        public static int frameCount { get; internal set; }
     }
 
     public sealed class WaitForSeconds
