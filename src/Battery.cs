@@ -62,7 +62,7 @@ public class Battery : MonoBehaviour
         {
             rgbValue = 1f;
         }
-        else if (batteryPercentage <= 0.9 && batteryPercentage >= 1f)
+        else if (batteryPercentage <= 1f && batteryPercentage >= 0.9f)
         {
             rgbValue = 0.9f;
         }

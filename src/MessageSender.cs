@@ -128,7 +128,7 @@ public class MessageSender : MonoBehaviour
             }
             else if (Input.GetMouseButtonUp(1))
             {
-                switch (slotOne)
+                switch (slotTwo)
                 {
                     case Abilities.none:
                         break;

@@ -28,4 +28,34 @@ public class RuleTests : FreshScene
         PlayerLoop.RunFrames(10);
         Assert.Equal(pulledTo, light.transform.position.x);
     }
+
+    [Fact]
+    public void ReleasingRightStopsSlotTwosParasolWhileLeftIsHeld()
+    {
+        GameObject player = Level.Player();
+        MessageSender sender = player.GetComponent<MessageSender>();
+        PlayerLoop.RunFrame();
+        sender.slotOne = MessageSender.Abilities.magnet;
+        sender.slotTwo = MessageSender.Abilities.parasol;
+        Input.Hold(KeyCode.Mouse1);
+        PlayerLoop.RunFrame();
+        Assert.Equal(0.5f, player.GetComponent<Rigidbody2D>().gravityScale);
+        Input.Hold(KeyCode.Mouse0);
+        PlayerLoop.RunFrame();
+        Input.Hold(KeyCode.Mouse1, false);
+        PlayerLoop.RunFrame();
+        Assert.Equal(3f, player.GetComponent<Rigidbody2D>().gravityScale);
+    }
+
+    [Fact]
+    public void BatteryGreysToPointNineFromPointNineUp()
+    {
+        Battery battery = Level.BatteryFor(Level.Barrier(new Vector3(6f, 0f, 0f)), new Vector3(3f, 0f, 0f));
+        battery.batteryPercentage = 0.8f;
+        PlayerLoop.RunFrame();
+        Assert.Equal(0.8f, battery.GetComponent<SpriteRenderer>().color.r);
+        battery.batteryPercentage = 0.95f;
+        PlayerLoop.RunFrame();
+        Assert.Equal(0.9f, battery.GetComponent<SpriteRenderer>().color.r);
+    }
 }
