@@ -16,7 +16,7 @@ namespace UnityEngine
 
         /// <summary>The first component of type T on an active object of the scene.</summary>
         public static T FindObjectOfType<T>() where T : Object =>
-            PlayerLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            PlayerLoop.ActiveComponents().OfType<T>().FirstOrDefault();
 
         /// <summary>The object and its children leave the scene at once.</summary>
         public static void Destroy(Object target)
@@ -78,7 +78,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public bool CompareTag(string value) => gameObject.tag == value;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();

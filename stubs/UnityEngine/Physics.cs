@@ -41,7 +41,7 @@ namespace UnityEngine
             RaycastHit2D nearest = default;
             float nearestDistance = float.MaxValue;
             float length = (float)System.Math.Sqrt(direction.x * direction.x + direction.y * direction.y);
-            foreach (BoxCollider2D box in PlayerLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<BoxCollider2D>().Where(b => b.enabled))
+            foreach (BoxCollider2D box in PlayerLoop.ActiveComponents().OfType<BoxCollider2D>().Where(b => b.enabled))
             {
                 Vector2 centre = (Vector2)box.transform.position + box.offset;
                 float enter = 0f, leave = distance;

@@ -17,7 +17,7 @@ namespace UnityEngine
         {
             if (Application.quitCalled) return;
             Time.frameCount++;
-            List<MonoBehaviour> behaviours = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> behaviours = ActiveComponents().OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => b.enabled && !b.started))
             {
                 behaviour.started = true;
@@ -28,6 +28,8 @@ namespace UnityEngine
             behaviours.ForEach(b => b.RunCoroutines());
             Input.EndFrame();
         }
+
+        internal static IEnumerable<Component> ActiveComponents() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components);
 
         public static void RunFrames(int count)
         {
