@@ -142,8 +142,13 @@ namespace UnityEngine
             get => parent == null ? localPosition : parent.position + parent.Turn(Vector3.Scale(localPosition, parent.lossyScale));
             set
             {
-                Vector3 local = parent == null ? value : parent.Turn(value - parent.position, true), scale = parent == null ? localScale : parent.lossyScale;
-                localPosition = parent == null ? value : new Vector3(local.x / scale.x, local.y / scale.y, local.z / scale.z);
+                if (parent == null)
+                {
+                    localPosition = value;
+                    return;
+                }
+                Vector3 local = parent.Turn(value - parent.position, true), scale = parent.lossyScale;
+                localPosition = new Vector3(local.x / scale.x, local.y / scale.y, local.z / scale.z);
             }
         }
 
