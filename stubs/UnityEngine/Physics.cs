@@ -40,7 +40,7 @@ namespace UnityEngine
         {
             RaycastHit2D nearest = default;
             float nearestDistance = float.MaxValue;
-            float length = (float)System.Math.Sqrt(direction.x * direction.x + direction.y * direction.y);
+            float length = ((Vector3)direction).magnitude;
             foreach (BoxCollider2D box in PlayerLoop.ActiveComponents().OfType<BoxCollider2D>().Where(b => b.enabled))
             {
                 Vector2 centre = (Vector2)box.transform.position + box.offset;
@@ -81,7 +81,7 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 
-        public static float Distance(Vector2 a, Vector2 b) => (float)System.Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
+        public static float Distance(Vector2 a, Vector2 b) => ((Vector3)a - b).magnitude;
     }
 
     public struct Vector3
