@@ -11,6 +11,7 @@ public class ARERAudio : MonoBehaviour
     public AudioSource soundEffects;
     public float volume = 0.05f;
     public DroppingItems_IFrames isHurt;
+    private bool wasHurt;
 
 
 
@@ -28,11 +29,14 @@ public class ARERAudio : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        soundEffects.PlayOneShot(robonoises, 0.05f);
+        if (!soundEffects.isPlaying)
+            soundEffects.PlayOneShot(robonoises, volume);
         // isHurt must be assigned in the Inspector, because this line dereferences it every frame.
-        if(isHurt.isHurt == true)
+        // The ouch plays once, on the frame the hurt begins.
+        if(isHurt.isHurt == true && !wasHurt)
         {
             soundEffects.PlayOneShot(ouch, 0.3f);
         }
+        wasHurt = isHurt.isHurt;
     }
 }

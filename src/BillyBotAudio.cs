@@ -26,14 +26,15 @@ public class BillyBotAudio : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        soundEffects.Play();
+        if (!soundEffects.isPlaying)
+            soundEffects.Play();
 
         timer += Time.deltaTime;
         // The timer resets to zero rather than subtracting audioTimer, so time left over from the
         // frame is dropped.
         if(timer > audioTimer)
         {
-            soundEffects.PlayOneShot(beans, 0.03f);
+            soundEffects.PlayOneShot(beans, volume);
             timer = 0f;
         }
     }

@@ -33,9 +33,9 @@ public class Controller : MonoBehaviour
     {
         #region Movement
         float moveInput = Input.GetAxis("Horizontal");
-        // moveSpeed is multiplied by the frame's deltaTime. At 60 fps and full input, 2000 × 1/60
-        // gives about 33 units per second.
-        rb.velocity = new Vector2(moveInput * moveSpeed * Time.deltaTime, rb.velocity.y);
+        // moveSpeed is in units a minute, whatever the frame rate: at full input, 2000 / 60 gives
+        // about 33 units per second.
+        rb.velocity = new Vector2(moveInput * moveSpeed / 60f, rb.velocity.y);
 
         if (moveInput != 0 && isGrounded == true)
         {

@@ -59,18 +59,17 @@ public class DroppingItems_IFrames : MonoBehaviour
                 Rend.enabled = false;
             }
 
-            elapsedTime += Time.deltaTime;
+            elapsedTime += intervalTime;
             yield return new WaitForSeconds(intervalTime);
 
             foreach (Renderer Rend in RendererArray)
             {
                 Rend.enabled = true;
             }
-            elapsedTime += Time.deltaTime;
+            elapsedTime += intervalTime;
             yield return new WaitForSeconds(intervalTime);
-
-            canTakeDamage = true;
-            isHurt = false;
         }
+        canTakeDamage = true;
+        isHurt = false;
     }
 }

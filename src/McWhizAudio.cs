@@ -26,12 +26,13 @@ public class McWhizAudio : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        soundEffects.Play();
+        if (!soundEffects.isPlaying)
+            soundEffects.Play();
 
         timer += Time.deltaTime;
         if(timer > audioTimer)
         {
-            soundEffects.PlayOneShot(RandomClip());
+            soundEffects.PlayOneShot(RandomClip(), volume);
             timer = 0f;
         }
     }

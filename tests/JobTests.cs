@@ -44,6 +44,10 @@ public class JobTests : FreshScene
         PlayerLoop.RunFrame();
         Assert.Equal(0.5f * 2000f / 60f, player.GetComponent<Rigidbody2D>().velocity.x, 3);
         Assert.True(smoke.activeSelf);
+        // The speed does not change with the frame rate.
+        Time.deltaTime = 1f / 30f;
+        PlayerLoop.RunFrame();
+        Assert.Equal(0.5f * 2000f / 60f, player.GetComponent<Rigidbody2D>().velocity.x, 3);
         Assert.Equal(-1f, player.transform.localScale.x);
         Input.SetAxis("Horizontal", -1f);
         PlayerLoop.RunFrame();
@@ -251,8 +255,13 @@ public class JobTests : FreshScene
         Assert.Equal(MessageSender.Abilities.magnet, sender.slotOne);
         PlayerLoop.RunFrames(6);
         Assert.All(player.GetComponentsInChildren<Renderer>(), renderer => Assert.True(renderer.enabled));
-        // Once the first blink is over, a contact hurts again.
-        PlayerLoop.RunFrames(6);
+        // The blinking and the block last FlashingTime, 0.6 s, and no longer; then a contact hurts again.
+        PlayerLoop.RunFrames(12);
+        player.SendMessage("OnCollisionEnter2D", Touch("Enemy"));
+        Assert.Equal(MessageSender.Abilities.magnet, sender.slotOne);
+        PlayerLoop.RunFrames(21);
+        Assert.False(hurt.isHurt);
+        Assert.All(player.GetComponentsInChildren<Renderer>(), renderer => Assert.True(renderer.enabled));
         player.SendMessage("OnCollisionEnter2D", Touch("Enemy"));
         Assert.Equal(MessageSender.Abilities.none, sender.slotOne);
     }
@@ -374,14 +383,17 @@ public class JobTests : FreshScene
         GameObject player = Level.Player();
         AudioSource source = player.AddComponent<AudioSource>();
         ARERAudio sounds = player.AddComponent<ARERAudio>();
-        sounds.robonoises = new AudioClip();
-        sounds.ouch = new AudioClip();
+        sounds.robonoises = new AudioClip { length = 1f };
+        sounds.ouch = new AudioClip { length = 0.5f };
         sounds.isHurt = player.GetComponent<DroppingItems_IFrames>();
         PlayerLoop.RunFrame();
         Assert.Equal(new[] { (sounds.robonoises, 0.05f) }, source.played);
+        // One ouch for one hit, and the noises start again only once nothing plays.
         player.SendMessage("OnCollisionEnter2D", Touch("Enemy"));
-        PlayerLoop.RunFrame();
-        Assert.Equal(new[] { (sounds.robonoises, 0.05f), (sounds.robonoises, 0.05f), (sounds.ouch, 0.3f) }, source.played);
+        PlayerLoop.RunFrames(30);
+        Assert.Equal(new[] { (sounds.robonoises, 0.05f), (sounds.ouch, 0.3f) }, source.played);
+        PlayerLoop.RunFrames(40);
+        Assert.Equal(2, source.played.Count(played => played.clip == sounds.robonoises));
     }
 
     [Fact]
@@ -391,6 +403,7 @@ public class JobTests : FreshScene
         AudioSource source = billy.AddComponent<AudioSource>();
         BillyBotAudio audio = billy.AddComponent<BillyBotAudio>();
         audio.beans = new AudioClip();
+        source.clip = new AudioClip { length = 1f };
         audio.audioTimer = 0.5f;
         Time.deltaTime = 0.25f;
         PlayerLoop.RunFrames(2);
@@ -399,6 +412,8 @@ public class JobTests : FreshScene
         Assert.Single(source.played, (audio.beans, 0.03f));
         PlayerLoop.RunFrames(3);
         Assert.Equal(2, source.played.Count(played => played.clip == audio.beans));
+        // The source's own clip plays through before it starts again.
+        Assert.Equal(2, source.played.Count(played => played.clip == source.clip));
     }
 
     [Fact]
@@ -408,12 +423,13 @@ public class JobTests : FreshScene
         AudioSource source = mcWhiz.AddComponent<AudioSource>();
         McWhizAudio audio = mcWhiz.AddComponent<McWhizAudio>();
         audio.yourAudio = new[] { new AudioClip(), new AudioClip() };
+        source.clip = new AudioClip { length = 1f };
         audio.audioTimer = 0.5f;
         Time.deltaTime = 0.25f;
         PlayerLoop.RunFrames(2);
-        Assert.All(source.played, played => Assert.Null(played.clip));
+        Assert.Equal(new[] { (source.clip, 1f) }, source.played);
         PlayerLoop.RunFrame();
-        Assert.Contains(Assert.Single(source.played, played => played.clip != null).clip, audio.yourAudio);
+        Assert.Contains(Assert.Single(source.played, played => played.clip != source.clip).clip, audio.yourAudio);
     }
 
     [Fact]
@@ -424,7 +440,9 @@ public class JobTests : FreshScene
         Collider2D player = Level.Player().GetComponent<Collider2D>();
         orb.SendMessage("OnTriggerStay2D", player);
         Assert.NotNull(Object.FindObjectOfType<OrbDestroy>());
+        // E pressed on a frame with no physics step still counts at the next step.
         Input.Hold(KeyCode.E);
+        PlayerLoop.RunFrame();
         orb.SendMessage("OnTriggerStay2D", player);
         Assert.False(orb);
         Assert.Null(Object.FindObjectOfType<OrbDestroy>());

@@ -27,6 +27,7 @@ namespace UnityEngine
                 Call(behaviour, "Update");
             behaviours.ForEach(b => b.RunCoroutines());
             Input.EndFrame();
+            Time.time += Time.deltaTime;
         }
 
         internal static IEnumerable<Component> ActiveComponents() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components);
@@ -42,6 +43,7 @@ namespace UnityEngine
             objects.Clear();
             Input.Clear();
             Time.deltaTime = 1f / 60f;
+            Time.time = 0f;
             Application.quitCalled = false;
             SceneManagement.SceneManager.LoadScene(0);
         }
@@ -100,6 +102,8 @@ namespace UnityEngine
         /// <summary>The frame's length, 1/60 s unless the host sets another.</summary>
         public static float deltaTime { get; set; } = 1f / 60f;
         public static int frameCount { get; internal set; }
+        /// <summary>The frame time run since the scene began.</summary>
+        public static float time { get; internal set; }
     }
 
     public sealed class WaitForSeconds

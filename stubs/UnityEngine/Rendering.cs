@@ -13,7 +13,11 @@ namespace UnityEngine
 
     public class Sprite : Object { }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        /// <summary>In seconds, as the host sets it; a blank clip lasts no time.</summary>
+        public float length;
+    }
 
     public class Renderer : Component
     {
@@ -33,14 +37,23 @@ namespace UnityEngine
         public bool GetBool(string name) => bools.GetValueOrDefault(name);
     }
 
-    /// <summary>Records each clip it played, with its volume, so that a host can see it.</summary>
+    /// <summary>Records each clip it played, with its volume, so that a host can see it. It is playing
+    /// until the longest of its clips, its own or a one-shot, has run its length.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
         public readonly List<(AudioClip clip, float volume)> played = new List<(AudioClip clip, float volume)>();
-        public void Play() => played.Add((clip, volume));
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) => played.Add((clip, volume * volumeScale));
+        float playingUntil;
+        public bool isPlaying => Time.time < playingUntil;
+        public void Play() => Played(clip, volume);
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) => Played(clip, volume * volumeScale);
+
+        void Played(AudioClip clip, float volume)
+        {
+            played.Add((clip, volume));
+            if (clip) playingUntil = System.Math.Max(playingUntil, Time.time + clip.length);
+        }
     }
 }
 
