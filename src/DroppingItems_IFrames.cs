@@ -12,7 +12,7 @@ public class DroppingItems_IFrames : MonoBehaviour
     public bool isHurt; 
     public float FlashingTime = 0.6f;
     public float TimeInterval = 0.1f;
-    MessageSender ms;
+    MessageSender messageSender;
     OilPowerUp oilPowerUp;
     ParasolPowerUp parasolPowerUp;
 
@@ -23,7 +23,7 @@ public class DroppingItems_IFrames : MonoBehaviour
     {
         // The first MessageSender, OilPowerUp and ParasolPowerUp found in the scene are the ones
         // used.
-        ms = FindObjectOfType<MessageSender>();
+        messageSender = FindObjectOfType<MessageSender>();
         oilPowerUp = FindObjectOfType<OilPowerUp>();
         parasolPowerUp = FindObjectOfType<ParasolPowerUp>();
     }
@@ -32,8 +32,8 @@ public class DroppingItems_IFrames : MonoBehaviour
         // Fade clears canTakeDamage, so repeated contacts during the flash do nothing.
         if (other.gameObject.tag ==  "Enemy" && canTakeDamage == true)
         {
-            ms.slotOne = MessageSender.Abilities.none;
-            ms.slotTwo = MessageSender.Abilities.none;
+            messageSender.slotOne = MessageSender.Abilities.none;
+            messageSender.slotTwo = MessageSender.Abilities.none;
             oilPowerUp.oilCount = 0;
             parasolPowerUp.StopUsingParasol();
             Debug.Log("I took damage!!");
