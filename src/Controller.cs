@@ -61,7 +61,7 @@ public class Controller : MonoBehaviour
             isFacingRight = false;
         }
         #endregion
-        #region JumpPinned
+        #region Jump
         // A jump can start only from the ground. isGrounded is set again by any trigger entry in
         // OnTriggerEnter2D.
         if (Input.GetKeyDown(KeyCode.Space) && isGrounded == true)
